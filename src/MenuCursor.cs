@@ -194,8 +194,8 @@ public class MenuCursor : MonoBehaviour
         if (cnt > 0) { return; }
         if (Y == 2)
         {
-            // From this menu X1 moves only between 1 and 2, and X2 only between 0 and 3.
-            if (X1 > 1 && hori < 0)
+            // X1 moves between 0 and 2, and X2 between 0 and 3.
+            if (X1 > 0 && hori < 0)
             {
                 X1--;
                 disSet.GetComponent<Option>().SpriteChange(X1);

@@ -322,7 +322,7 @@ public class Temari : MonoBehaviour
             canselCnt = 0;
         }
 
-        _run.ReadValue<float>();
+        onRun = _run.ReadValue<float>() > 0;
 
         // Jump is only accepted on the ground and once jumpCnt has run out, which keeps a held key
         // from re-triggering a jump every frame.
