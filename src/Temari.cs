@@ -331,7 +331,6 @@ public class Temari : MonoBehaviour
             if (jumpCnt == 0)
             {
                 onJump = true;
-                jumpCnt = 30;
             }
         }
         else
