@@ -33,7 +33,7 @@ public static class Scenes
         return go;
     }
 
-    static T Text<T>(string name, GameObject parent = null) where T : Component => Make(name, parent, typeof(RectTransform), typeof(T)).GetComponent<T>();
+    static T Part<T>(string name, GameObject parent = null) where T : Component => Make(name, parent, typeof(RectTransform), typeof(T)).GetComponent<T>();
 
     static GameObject UI(string name, GameObject parent, params Type[] components) =>
         Make(name, parent, new[] { typeof(RectTransform), typeof(Image) }.Concat(components).ToArray());
@@ -87,13 +87,13 @@ public static class Scenes
         sys.fade = Hidden(UI("Fade", null, typeof(Fade))).GetComponent<Image>();
         sys.cam01 = Make("Cam01", null); sys.cam02 = Make("Cam02", null); sys.cam03 = Make("Cam03", null);
         sys.cam04 = Make("Cam04", null); sys.cam05 = Make("Cam05", null);
-        Text<Slider>("StaminaSlider"); Text<Slider>("ManpukuSlider");
+        Part<Slider>("StaminaSlider"); Part<Slider>("ManpukuSlider");
         UI("KettouchiSlider", null, typeof(Slider), typeof(KetSliderScript));
         GameObject boost = Make("BoostGauge", null, typeof(RectTransform));
-        Text<Slider>("BoostSlider", boost); UI("BoostWaku", boost); UI("BoostKasan", boost);
-        Text<TextMeshProUGUI>("ScoreNum"); Text<TextMeshProUGUI>("LapNum"); Text<TextMeshProUGUI>("ShinsaTxt");
+        Part<Slider>("BoostSlider", boost); UI("BoostWaku", boost); UI("BoostKasan", boost);
+        Part<TextMeshProUGUI>("ScoreNum"); Part<TextMeshProUGUI>("LapNum"); Part<TextMeshProUGUI>("ShinsaTxt");
         sys.comboObj = Make("Combo", null, typeof(RectTransform));
-        sys.comboNum = Text<TextMeshProUGUI>("ComboNum", sys.comboObj);
+        sys.comboNum = Part<TextMeshProUGUI>("ComboNum", sys.comboObj);
         sys.comboNum.gameObject.AddComponent<BigText>();
         sys.opMes01 = Hidden(UI("Ready", null, typeof(StartText)));
         sys.opMes02 = Hidden(UI("Go", null, typeof(StartText)));
@@ -107,7 +107,7 @@ public static class Scenes
         UI("Shinsain", null, typeof(Shinsain));
         UI("MesWin", null, typeof(Shinsain)).GetComponent<Shinsain>().number = 1;
         sys.Result = Make("Result", null, typeof(RectTransform));
-        for (int i = 1; i <= 7; i++) { Text<TextMeshProUGUI>("ResultNum0" + i, sys.Result); }
+        for (int i = 1; i <= 7; i++) { Part<TextMeshProUGUI>("ResultNum0" + i, sys.Result); }
         sys.rankObj = Hidden(Make("RankObj", sys.Result, typeof(RectTransform)));
         sys.rankGrade = UI("RankGrade", sys.rankObj, typeof(RankScript));
         sys.nextBtn01 = UI("NextButton", null);

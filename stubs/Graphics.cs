@@ -137,19 +137,17 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1920, height = 1080;
-        public static bool fullScreen;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
-            Screen.width = width; Screen.height = height; fullScreen = fullscreen;
+            Screen.width = width; Screen.height = height;
             Console.WriteLine($"screen: {width}x{height} {(fullscreen ? "full screen" : "window")}");
         }
     }
 
     public static class QualitySettings
     {
-        public static int level;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; Console.WriteLine("quality level: " + index); }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { Console.WriteLine("quality level: " + index); }
     }
 }
 

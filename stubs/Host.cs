@@ -25,6 +25,7 @@ namespace UnityEngine
         static readonly List<Overlap> overlaps = new List<Overlap>();
         static readonly List<Routine> routines = new List<Routine>();
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
         class Overlap { public Collider a, b; public bool inside, ended; }
         class Routine { public MonoBehaviour owner; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public int frame; }
@@ -109,18 +110,22 @@ namespace UnityEngine
         /// <summary>Calls a message method by name, as the engine does; an exception is printed and the frame goes on.</summary>
         internal static void Invoke(object target, string method, params object[] args)
         {
-            MethodInfo m = target.GetType().GetMethod(method, Flags, null, args.Length == 0 ? Type.EmptyTypes : new[] { typeof(Collider) }, null);
+            if (!messages.TryGetValue((target.GetType(), method), out MethodInfo m))
+            {
+                m = messages[(target.GetType(), method)] = target.GetType().GetMethod(method, Flags, null, args.Length == 0 ? Type.EmptyTypes : new[] { typeof(Collider) }, null);
+            }
             if (m != null) { Guard(() => m.Invoke(target, args)); }
         }
 
         static void Guard(Action action)
         {
             try { action(); }
-            catch (Exception e)
-            {
-                Exception inner = e is TargetInvocationException t ? t.InnerException : e;
-                Console.WriteLine(inner.GetType().Name + ": " + inner.Message + " " + inner.StackTrace?.Split('\n')[0].Trim());
-            }
+            catch (Exception e) { Print(e is TargetInvocationException t ? t.InnerException : e); }
+        }
+
+        static void Print(Exception e)
+        {
+            Console.WriteLine(e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
         }
 
         static void Triggers()
@@ -165,7 +170,7 @@ namespace UnityEngine
                     return true;
                 }
             }
-            catch (Exception e) { Guard(() => throw e); }
+            catch (Exception e) { Print(e); }
             return false;
         }
 
