@@ -75,6 +75,7 @@ public static class PostX
         capture.ReadPixels(new Rect(0, 0, capture.width, capture.height), 0, 0);
         capture.Apply();
         RenderTexture.active = oldRenderTexture;
+        Object.Destroy(renderTexture);
 
         // 撮影終了。
         if (onCompleted != null)

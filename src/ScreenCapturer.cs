@@ -67,6 +67,7 @@ public static class ScreenCapturer
         texture.ReadPixels(new Rect(0f, 0f, texture.width, texture.height), 0, 0);
         texture.Apply();
         RenderTexture.active = currentTexture;
+        Object.Destroy(renderTexture);
 
         onCompleted?.Invoke(texture);
         yield break;

@@ -571,13 +571,13 @@ public class SystemManager : MonoBehaviour
 
       time += 1;
       // time is in frames, so at 60 fps this first field goes up once per second. With time 90:
-      // tMinutes is 1, the fraction 0.5 formats as "0.5", and its last character gives "1'5".
+      // tMinutes is 1, the fraction 0.5 formats as "0.50", cut to "0.5", and its last character gives "1'5".
       tMinutes = Mathf.Floor(time / 60);//時間を表示(分）
       string num1 = tMinutes.ToString();//数字を文字列に変換する。
 
       float tMinu = time / 60;//下の3行は秒をタイマー表示
       tMinu = tMinu - Mathf.Floor(tMinu);
-      string tMinu1 = float.Parse(tMinu.ToString("f2")).ToString();
+      string tMinu1 = tMinu.ToString("f2").Remove(3);
       string num2 = tMinu1.Substring(tMinu1.Length - 1);
 
       timeTxt.text = Regex.Unescape(num1 + "'" + num2);//Escapeは解除する
@@ -591,7 +591,7 @@ public class SystemManager : MonoBehaviour
 
     float tMinu = time / 60;//下の3行は秒をタイマー表示
     tMinu = tMinu - Mathf.Floor(tMinu);
-    string tMinu1 = float.Parse(tMinu.ToString("f2")).ToString();
+    string tMinu1 = tMinu.ToString("f2").Remove(3);
     string num2 = tMinu1.Substring(tMinu1.Length - 1);
 
     timeTxt.text = Regex.Unescape(num1 + "'" + num2);//Escapeは解除する

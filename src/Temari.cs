@@ -784,7 +784,7 @@ public class Temari : MonoBehaviour
     void EffectDash()
     {
         ForwardPos();
-        Instantiate(effect[0], new Vector3(xPos, yPos, zPos), Quaternion.identity);
+        Instantiate(effect[7], new Vector3(xPos, yPos, zPos), Quaternion.identity);
     }
 
     void EffectBlue()

@@ -55,7 +55,6 @@ public class smartEnter : MonoBehaviour
         else
         {
             onEnter = false;
-            enterCnt = 0;
         }
 
         if(onEnter)

@@ -12,10 +12,11 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>Removes a GameObject t seconds later (60 frames a second), 0 at the end of this frame.</summary>
+        /// <summary>Removes a GameObject t seconds later (60 frames a second), 0 at the end of this frame; frees a texture's pixels.</summary>
         public static void Destroy(Object obj, float t = 0f)
         {
             if (obj is GameObject go) { Host.destroyAt[go] = Host.frame + (int)(t * 60); }
+            else if (obj is Texture texture) { texture.pixels = null; }
         }
 
         /// <summary>Places a copy of the object, its components and its children in the scene.</summary>

@@ -218,6 +218,11 @@ public class StageTests : Play
         Assert.True(Runner.x > 1);
         Run("press enter");
         Assert.True(Manager.onEnter);
+        Run("wait 16", "hold enter");
+        int fired = 0;
+        for (int i = 0; i < 20; i++) { Run("wait 1"); if (Get<smartEnter>("BtnObj").onEnter) { fired++; } }
+        Run("release enter");
+        Assert.Equal(2, fired);
         Goal();
         Assert.Equal(359, Until(() => Manager.loadCnt > 0));
         Assert.False(Shown("NextButton"));
