@@ -6,8 +6,8 @@ using Cinemachine;
 
 public class Temari : MonoBehaviour
 {
-    [field: SerializeField] private float moveSpeed = 1.5f;
-    [field: SerializeField] Vector3 _forward = Vector3.forward;
+    [SerializeField] private float moveSpeed = 1.5f;
+    [SerializeField] Vector3 _forward = Vector3.forward;
 
     public bool pause;        //ポーズ中
     private float currentSpeed = 5f;
