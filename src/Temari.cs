@@ -749,8 +749,7 @@ public class Temari : MonoBehaviour
         splCnt = 300;
         sta = mSta;
         if (sta > mSta) { sta = mSta; }
-        float x = Mathf.FloorToInt(mMan * 0.74f);
-        man = x;
+        man = Mathf.FloorToInt(mMan * 0.74f);
         ket = 0.0f;
         PlaySE(3);
         EffectDash();
